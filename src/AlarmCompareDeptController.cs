@@ -1,0 +1,29 @@
+using EMS.DAL.Services;
+using System;
+using System.Web.Http;
+
+namespace EMS.UI.Controllers
+{
+    /// <summary>
+    /// Only authenticated callers reach Get; the query parameters are passed to the service
+    /// unchanged.
+    /// </summary>
+    [Authorize]
+    public class AlarmCompareDeptController : ApiController
+    {
+        private EnergyAlarmService service = new EnergyAlarmService();
+        // GET api/AlarmCompareDept?buildId=&date=
+        public object Get(string buildId, string date)
+        {
+            try
+            {
+                return service.GetCompareDeptMonthViewModel(buildId, date);
+            }
+            catch (Exception ex)
+            {
+                // Any failure returns its message string in place of the view model.
+                return ex.Message;
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using EMS.DAL.Services;
+using System;
+using System.Web.Http;
+
+namespace EMS.UI.Controllers
+{
+    [Authorize]
+    public class AlarmMomDeptController : ApiController
+    {
+        private EnergyAlarmService service = new EnergyAlarmService();
+        // GET api/AlarmMomDept?buildId=&date=
+
+        public object Get(string buildId, string date)
+        {
+            try
+            {
+                return service.GetMomDeptMonthViewModel(buildId, date);
+            }
+            catch (Exception ex)
+            {
+                // Returns the message string in place of the view model.
+                return ex.Message;
+            }
+        }
+    }
+}
