@@ -21,8 +21,8 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                // Any failure returns its message string in place of the view model.
-                return ex.Message;
+                // Any failure answers 500 in place of the view model.
+                return InternalServerError(ex);
             }
         }
     }

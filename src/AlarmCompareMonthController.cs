@@ -20,7 +20,7 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return InternalServerError(ex);
             }
         }
 
@@ -33,8 +33,8 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                // Failures return the message text, not a view model.
-                return ex.Message;
+                // Failures answer 500, not a view model.
+                return InternalServerError(ex);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return InternalServerError(ex);
             }
         }
 
@@ -33,8 +33,8 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                // Callers must check for a string result, which holds the failure message.
-                return ex.Message;
+                // Callers get a 500 status on failure.
+                return InternalServerError(ex);
             }
         }
     }

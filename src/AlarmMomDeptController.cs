@@ -18,8 +18,8 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                // Returns the message string in place of the view model.
-                return ex.Message;
+                // Answers 500 in place of the view model.
+                return InternalServerError(ex);
             }
         }
     }

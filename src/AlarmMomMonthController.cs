@@ -21,7 +21,7 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return InternalServerError(ex);
             }
         }
 
@@ -34,8 +34,8 @@ namespace EMS.UI.Controllers
             }
             catch (Exception ex)
             {
-                // The message string replaces the view model.
-                return ex.Message;
+                // A 500 status replaces the view model.
+                return InternalServerError(ex);
             }
         }
     }

@@ -40,8 +40,8 @@ public class AlarmTests
     }
 
     [Fact]
-    public async Task DateThatDoesNotParseAnswersItsMessage()
+    public async Task DateThatDoesNotParseAnswersAnError()
     {
-        Assert.Contains("2025-02-30", await (await Get("AlarmMomDept?buildId=B1&date=2025-02-30")).Content.ReadAsAsync<string>());
+        Assert.Equal(500, (int)(await Get("AlarmMomDept?buildId=B1&date=2025-02-30")).StatusCode);
     }
 }
